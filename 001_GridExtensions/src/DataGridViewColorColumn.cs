@@ -47,8 +47,8 @@ namespace Grid.Extensions
 
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{ 
-		    // Set the value of the editing control to the current cell value.
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+		    // Set the value of the editing control to the current cell value. The text box cell's
+			// base method would put a text box in place of the picker under Mono, so it is not called.
 			DataGridViewTimeSpanControl dtc = this.DataGridView.EditingControl as DataGridViewTimeSpanControl;
 			// The picker edits a DateTime, so the span is added to today's date: 01:30 becomes
 			// today at 01:30. The cast throws if Value is null or not a TimeSpan.
