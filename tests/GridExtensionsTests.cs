@@ -101,6 +101,24 @@ namespace ELTATIX.Tests
             Assert.Equal(new[] { 77, 55 }, dg.Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
         }
 
+        [Fact]
+        public void Font_and_colour_cells_show_their_value_and_keep_the_value_their_dialog_set()
+        {
+            using (var form = new Form())
+            {
+                var dg = ShownGrid(form);
+                var data = Data();
+                data[0].color = Color.FromArgb(16, 32, 48);
+                dg.SetDGSource(data);
+                Assert.Equal(data[0].font.FontFamily.Name + "; 10pt", dg[2, 0].FormattedValue);
+
+                var style = new DataGridViewCellStyle();
+                Assert.Same(data[0].font, dg[2, 0].ParseFormattedValue(dg[2, 0].FormattedValue, style, null, null));
+                // The colour editor shows the colour's name, which for this colour is its ARGB value.
+                Assert.Equal(data[0].color, dg[3, 0].ParseFormattedValue("ff102030", style, null, null));
+            }
+        }
+
         static T BeginEdit<T>(DataGridView dg, int column) where T : Control
         {
             dg.CurrentCell = dg[column, 0];

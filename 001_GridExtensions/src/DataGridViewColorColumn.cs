@@ -184,6 +184,15 @@ namespace Grid.Extensions
 			get { return typeof(Color); }
 		}
 
+		/// <summary>
+		/// The dialog has already set the value; the text of a colour with no name, such as
+		/// "ff102030", is not a form ColorConverter reads back.
+		/// </summary>
+		public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+		{
+			return Value;
+		}
+
 		public override object DefaultNewRowValue
 		{
 			get { return Color.Black; }
@@ -292,6 +301,25 @@ namespace Grid.Extensions
 		public override Type ValueType
 		{
 			get { return typeof(Font); }
+		}
+
+		/// <summary>
+		/// Shows the font as the editor does; Mono's FontConverter fails here without a culture.
+		/// </summary>
+		protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+		{
+			Font f = value as Font;
+			if (f == null)
+				return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+			return String.Format("{0}; {1}pt", f.FontFamily.Name, f.SizeInPoints);
+		}
+
+		/// <summary>
+		/// The dialog has already set the value, and the text is not a form FontConverter reads back.
+		/// </summary>
+		public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+		{
+			return Value;
 		}
 
 		public override object DefaultNewRowValue

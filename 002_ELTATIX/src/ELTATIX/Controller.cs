@@ -68,9 +68,8 @@ namespace ELTATIX {
             int dd = Convert.ToInt32(ts.TotalDays);
             if (dd == 0)
             {
-                // Only the time of day is compared here. A target at exactly midnight counts as
-                // over.
-                if (dt.TimeOfDay < DateTime.Now.TimeOfDay || dt.TimeOfDay.TotalSeconds == 0)
+                // A target that has passed, or one at exactly midnight, counts as over.
+                if (dt < DateTime.Now || dt.TimeOfDay.TotalSeconds == 0)
                     sb.Append(Controller.s_time_over);
                 else
                 {

@@ -50,6 +50,11 @@ namespace ELTATIX.Services {
         private Label lb;
 
         /// <summary>
+        /// Raised when CurrentFont is set, so that a binding writes the font back.
+        /// </summary>
+        public event EventHandler CurrentFontChanged;
+
+        /// <summary>
         /// Текущий шрифт
         /// </summary>
         public Font CurrentFont
@@ -60,6 +65,8 @@ namespace ELTATIX.Services {
                 // updated together.
                 fd.Font = value;
                 SetFont(value);
+                if (CurrentFontChanged != null)
+                    CurrentFontChanged(this, EventArgs.Empty);
             }
             get
             {
@@ -84,7 +91,7 @@ namespace ELTATIX.Services {
             // dialog. Cancel keeps the current font.
             if (fd.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            SetFont(fd.Font);
+            CurrentFont = fd.Font;
         }
         /// <summary>
         /// Сериализация шрифта

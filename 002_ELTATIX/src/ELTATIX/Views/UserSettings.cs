@@ -10,6 +10,7 @@ using ELTATIX.Services;
 using System.Drawing.Design;
 using System.Drawing;
 using Grid.Extensions;
+using MoreLinq;
 
 namespace ELTATIX.Views {
 
@@ -578,7 +579,6 @@ namespace ELTATIX.Views {
             // b_save
             // 
             this.b_save.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.b_save.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.b_save.Dock = System.Windows.Forms.DockStyle.Fill;
             this.b_save.FlatAppearance.BorderSize = 0;
             this.b_save.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
