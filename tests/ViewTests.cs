@@ -126,6 +126,8 @@ namespace ELTATIX.Tests
         public void A_tick_deletes_or_moves_on_the_events_that_came_and_saves_them()
         {
             DATA.def_f_set.period = 1;
+            var mv = new MainView();
+            // Made after the window, so their deadlines come after its opening.
             var gone = Note("Gone", TimeSpan.FromMilliseconds(300));
             gone.delete_happen = true;
             var daily = Note("Daily", TimeSpan.FromMilliseconds(300));
@@ -134,7 +136,7 @@ namespace ELTATIX.Tests
             var later = Note("Later", TimeSpan.FromHours(1));
             DATA.feeds.Add(NewFeed(1, "Work", 0, gone, daily, later));
             DateTime daily_deadline = daily.deadline, later_deadline = later.deadline;
-            using (var mv = new MainView())
+            using (mv)
             {
                 Pump(() => DATA.feeds[0].notifications.Count == 2, 3000);
 
