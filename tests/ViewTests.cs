@@ -147,5 +147,70 @@ namespace ELTATIX.Tests
                 Assert.Equal("Daily  Left 1 day", Find<FlowLayoutPanel>(mv, "fp_notifications").Controls[0].Text);
             }
         }
+
+        /// <summary>
+        /// Arms a timer that waits for the open query dialog, hands it to read and presses its OK.
+        /// read must not throw: the dialog's loop would report it in another dialog.
+        /// </summary>
+        static void OnQueryForm(Action<QueryForm> read)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => {
+                var form = Application.OpenForms.OfType<QueryForm>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                read(form);
+                form.b_ok.PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void The_feed_dialog_puts_OK_below_its_last_row_and_returns_the_edited_feed()
+        {
+            int rows_bottom = 0, ok_top = -1, ok_bottom = 0, client_height = 0;
+            OnQueryForm(form => {
+                rows_bottom = form.Controls.OfType<TableLayoutPanel>().Single().Bottom;
+                ok_top = form.b_ok.Top;
+                ok_bottom = form.b_ok.Bottom;
+                client_height = form.ClientSize.Height;
+                form.Controls.Find("name", true).OfType<TextBox>().Single().Text = "Gym";
+            });
+            var feed = ViewAnyModel.ViewFormQuery("Add new feed", new Feed { font = DATA.def_f_set.font, color = DATA.def_f_set.color });
+
+            Assert.Equal("Gym", feed.name);
+            Assert.InRange(ok_top, rows_bottom, int.MaxValue);
+            Assert.InRange(ok_bottom, 0, client_height);
+        }
+
+        [Fact]
+        public void Deleting_events_in_a_feed_added_in_the_settings_window_removes_just_them()
+        {
+            using (var mv = new MainView())
+            using (var us = new UserSettings(mv))
+            {
+                us.Show();
+                OnQueryForm(form => form.Controls.Find("name", true).OfType<TextBox>().Single().Text = "Gym");
+                Find<Button>(us, "b_add_feed").PerformClick();
+                for (int i = 0; i < 3; i++)
+                {
+                    Find<Button>(us, "b_add").PerformClick();
+                    us.cur_feed.notifications[i].text = "N" + i;
+                }
+                var dg = Find<DataGridView>(us, "dg_notifications");
+
+                dg.CurrentCell = dg[0, 0];
+                Find<Button>(us, "b_del").PerformClick();
+                dg.CurrentCell = dg[0, 1];
+                Find<Button>(us, "b_del").PerformClick();
+                Assert.Equal(new[] { "N1" }, us.cur_feed.notifications.Select(n => n.text));
+
+                Find<Button>(us, "b_apply").PerformClick();
+                var saved = Serializator.FromFileToModel<System.Collections.Generic.List<Feed>>("events.xml").Single();
+                Assert.Equal("Gym", saved.name);
+                Assert.Equal(new[] { "N1" }, saved.notifications.Select(n => n.text));
+                us.Close();
+            }
+        }
     }
 }

@@ -152,6 +152,9 @@ namespace ELTATIX.Services
             // Adds the OK button height plus a 5-pixel gap to the height, so the buttons stay
             // visible below the generated rows.
             form.Size = new Size(form.Width, form.Height + form.b_ok.Height + 5);
+            // Mono does not move anchored buttons while the form is hidden, so they are placed
+            // against the new bottom here.
+            form.b_ok.Top = form.b_cancel.Top = form.ClientSize.Height - form.b_ok.Height - 5;
             
             // Same count as the layout's rows, so the OK and Cancel buttons come right after the
             // last field in tab order; with three fields, OK gets 3 and Cancel gets 4.

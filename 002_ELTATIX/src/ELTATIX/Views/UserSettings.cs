@@ -257,9 +257,12 @@ namespace ELTATIX.Views {
                 delete_happen = DATA.def_n_set.is_delete,
             });
             // Rebinds the grid and attaches the change handler when the list has just gone from
-            // empty to one item.
+            // empty to one item. The handler that lb_feeds_SelectedValueChanged attached to the
+            // empty list is taken off first, so the list keeps one handler, attached after the
+            // grid is bound.
             if (cur_feed.notifications.Count == 1) {
                 dg_notifications.SetDGSource(cur_feed.notifications);
+                cur_feed.notifications.ListChanged -= notifications_ListChanged;
                 cur_feed.notifications.ListChanged += notifications_ListChanged;
             }
         }
