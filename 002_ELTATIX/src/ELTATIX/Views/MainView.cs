@@ -28,8 +28,9 @@ namespace ELTATIX.Views {
             BackColor = DATA.main_set.main_color_disp;
             timer.Interval = Math.Max(1, DATA.def_f_set.period) * 1000;
 
+            var feeds = DATA.feeds.OrderBy(x => x.position).ToList();
             ClearPanel(fp_feeds);
-            foreach (var f in DATA.feeds.OrderBy(x => x.position)) {
+            foreach (var f in feeds) {
                 var b = new Button() {
                     Text = f.name,
                     Font = f.font_disp,
@@ -43,7 +44,7 @@ namespace ELTATIX.Views {
 
             ClearPanel(fp_notifications);
             // With no or an unknown saved id the first feed is shown.
-            Feed cur_feed = DATA.feeds.FirstOrDefault(x => x.id_feed == Program.eltatix_set.last_id_feed) ?? DATA.feeds.OrderBy(x => x.position).FirstOrDefault();
+            Feed cur_feed = DATA.feeds.FirstOrDefault(x => x.id_feed == Program.eltatix_set.last_id_feed) ?? feeds.FirstOrDefault();
             if (cur_feed == null) {
                 return;
             }
