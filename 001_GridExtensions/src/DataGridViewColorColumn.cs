@@ -169,8 +169,9 @@ namespace Grid.Extensions
 
 				Style.BackColor = cd.Color;
 				// This subtracts packed ARGB values. White is -1, so for Black (-16777216) the
-				// result is 16777215, which is 0x00FFFFFF: RGB channels inverted and alpha 0.
-				Style.ForeColor = Color.FromArgb(Color.White.ToArgb() - cd.Color.ToArgb());
+				// result is 16777215, which is 0x00FFFFFF: RGB channels inverted. Alpha is set
+				// back to 255, so the text stays visible.
+				Style.ForeColor = Color.FromArgb(255, Color.FromArgb(Color.White.ToArgb() - cd.Color.ToArgb()));
 			}
 		}
 
