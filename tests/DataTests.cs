@@ -107,6 +107,9 @@ namespace ELTATIX.Tests
 
             Assert.Equal("Time is over!", Controller.GetText(DateTime.Now.AddHours(-1), ref hm));
             Assert.False(hm);
+            // Just under half a day ahead and ago; one of the two crosses midnight at any hour but noon.
+            Assert.StartsWith("Left 11 hours", Controller.GetText(DateTime.Now.AddMinutes(719), ref hm));
+            Assert.Equal("Time is over!", Controller.GetText(DateTime.Now.AddMinutes(-719), ref hm));
         }
 
         [Fact]

@@ -90,6 +90,12 @@ namespace ELTATIX.Tests
                 Assert.False(us.is_change);
                 Assert.Equal(new[] { "B", "A" }, Serializator.FromFileToModel<System.Collections.Generic.List<Feed>>("events.xml")[0].notifications.Select(n => n.text));
                 Assert.Equal(new[] { "Work", "Home" }, Find<FlowLayoutPanel>(mv, "fp_feeds").Controls.Cast<Control>().Select(c => c.Text));
+
+                // Edits after Apply stay in the window until the next save; they are then
+                // dropped, so Close asks nothing.
+                us.AddNotification();
+                Assert.Equal(2, DATA.feeds[0].notifications.Count);
+                us.is_change = false;
                 us.Close();
             }
         }
@@ -190,8 +196,11 @@ namespace ELTATIX.Tests
             using (var us = new UserSettings(mv))
             {
                 us.Show();
-                OnQueryForm(form => form.Controls.Find("name", true).OfType<TextBox>().Single().Text = "Gym");
-                Find<Button>(us, "b_add_feed").PerformClick();
+                foreach (var name in new[] { "Run", "Gym" })
+                {
+                    OnQueryForm(form => form.Controls.Find("name", true).OfType<TextBox>().Single().Text = name);
+                    Find<Button>(us, "b_add_feed").PerformClick();
+                }
                 for (int i = 0; i < 3; i++)
                 {
                     Find<Button>(us, "b_add").PerformClick();
@@ -206,7 +215,11 @@ namespace ELTATIX.Tests
                 Assert.Equal(new[] { "N1" }, us.cur_feed.notifications.Select(n => n.text));
 
                 Find<Button>(us, "b_apply").PerformClick();
-                var saved = Serializator.FromFileToModel<System.Collections.Generic.List<Feed>>("events.xml").Single();
+                var feeds = Serializator.FromFileToModel<System.Collections.Generic.List<Feed>>("events.xml");
+                // Two feeds added before a save get their own positions and ids.
+                Assert.Equal(new[] { 0, 1 }, feeds.Select(f => f.position));
+                Assert.Equal(feeds[0].id_feed + 1, feeds[1].id_feed);
+                var saved = feeds[1];
                 Assert.Equal("Gym", saved.name);
                 Assert.Equal(new[] { "N1" }, saved.notifications.Select(n => n.text));
                 us.Close();

@@ -105,12 +105,14 @@ namespace ELTATIX
         /// </summary>
         public static void ModelToFile<T>(this T model, string filename)
         {
-            FileStream fileStream = new FileStream(filename, FileMode.Create);
-            XmlSerializer formatter = new XmlSerializer(typeof(T));
-            formatter.Serialize(fileStream, model);
+            using (FileStream fileStream = new FileStream(filename, FileMode.Create))
+            {
+                XmlSerializer formatter = new XmlSerializer(typeof(T));
+                formatter.Serialize(fileStream, model);
 
-            fileStream.Flush();
-            fileStream.Close();
+                fileStream.Flush();
+                fileStream.Close();
+            }
         }
 
         public static byte[] ModelToBytes<T>(this T model) 

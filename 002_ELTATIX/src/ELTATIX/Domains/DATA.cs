@@ -89,14 +89,14 @@ namespace ELTATIX.Domains
                 if (autostart)
                 {
                     try { regKey.SetValue(Application.ProductName, Application.ExecutablePath); }
-                    catch { return false; }
+                    catch { regKey?.Close(); return false; }
                 }
                 else
                 {
                     // DeleteValue throws when the entry is absent, and that case counts as
                     // autostart already being off.
                     try { regKey.DeleteValue(Application.ProductName); }
-                    catch { return true; }
+                    catch { regKey?.Close(); return true; }
                 }
                 regKey.Close();
             }
@@ -123,9 +123,11 @@ namespace ELTATIX.Domains
         public static void SaveFeeds(BindingList<Feed> n_feeds)
         {
             // The bound list is copied into a List<Feed>, because that is the type LoadFeeds reads
-            // back.
+            // back. The file is then read back, so feeds holds its own objects and later edits to
+            // the caller's feeds reach it only through the next save.
             feeds = n_feeds.ToList<Feed>();
             feeds.ModelToFile(Program.eltatix_set.eventsset_name);
+            feeds = Serializator.FromFileToModel<List<Feed>>(Program.eltatix_set.eventsset_name);
         }
         //********************************************************************
     }

@@ -164,10 +164,13 @@ namespace ELTATIX.Services
 
             // The edits are written straight into the passed object while the user types, so after
             // Cancel the caller's object still holds them; only the return value tells OK from
-            // Cancel.
-            if (form.ShowDialog() == DialogResult.OK)
+            // Cancel. The form and its controls are disposed once it closes.
+            using (form)
             {
-                return data;
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    return data;
+                }
             }
             
             return default(T);

@@ -158,15 +158,15 @@ namespace ELTATIX.Views {
         void AddFeed() {
             var n_feed = ViewAnyModel.ViewFormQuery("Add new feed", new Feed() { color = DATA.def_f_set.color, font = DATA.def_f_set.font, id_global = 1, id_feed = Program.eltatix_set.index_indent });
             if (n_feed != null) {
-                // With no saved feeds the new one gets position 0 and id index_indent + 1.
-                // Otherwise both are the maximum over DATA.feeds plus one, e.g. ids 3 and 7 give
-                // 8.
-                if (DATA.feeds.Count == 0) {
+                // With no feeds in the window the new one gets position 0 and id index_indent + 1.
+                // Otherwise both are the maximum over cur_feeds plus one, e.g. ids 3 and 7 give
+                // 8, so feeds added before a save get their own.
+                if (cur_feeds.Count == 0) {
                     n_feed.position = 0;
                     n_feed.id_feed = Program.eltatix_set.index_indent + 1;
                 } else {
-                    n_feed.position = DATA.feeds.Max(x => x.position) + 1;
-                    n_feed.id_feed = DATA.feeds.Max(x => x.id_feed) + 1;
+                    n_feed.position = cur_feeds.Max(x => x.position) + 1;
+                    n_feed.id_feed = cur_feeds.Max(x => x.id_feed) + 1;
                 }
                 n_feed.notifications = new BindingList<Notification>();
                 cur_feeds.Add(n_feed);
@@ -187,6 +187,9 @@ namespace ELTATIX.Views {
             is_change = true;
             UpdateFeedSource();
             if (lb_feeds.Items.Count == 0) {
+                // The list box may report no change when its list empties, so the handler is run
+                // here to drop the deleted feed.
+                lb_feeds_SelectedValueChanged(null, null);
                 return;
             }
             SetFeed((Feed)lb_feeds.Items[lb_feeds.Items.Count - 1]);
@@ -231,6 +234,8 @@ namespace ELTATIX.Views {
             if (cur_feed == (Feed)lb_feeds.SelectedItem) return;
             cur_feed = (Feed)lb_feeds.SelectedItem;
             if (cur_feed == null) {
+                // With no feed the grid is emptied, so delete and copy find no row.
+                dg_notifications.SetDGSource<Notification>(null);
                 return;
             }
             dg_notifications.SetDGSource(cur_feed.notifications, colWidth);
