@@ -156,7 +156,7 @@ namespace Grid.Extensions
 		{
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			// The text box is read-only, so the value changes only through the dialog.
-			DataGridViewTextBoxEditingControl color = this.DataGridView.EditingControl as DataGridViewTextBoxEditingControl; color.ReadOnly = true;
+			DataGridViewTextBoxEditingControl ctl = this.DataGridView.EditingControl as DataGridViewTextBoxEditingControl; ctl.ReadOnly = true;
 
 			// The dialog opens as soon as editing starts. On Cancel cd.Color still holds the
 			// current value, so the text and colours below show that value.
@@ -165,7 +165,7 @@ namespace Grid.Extensions
 				cd.Color = (Color)Value; 
 				cd.FullOpen = true;
 				if (cd.ShowDialog() == DialogResult.OK) Value = cd.Color;
-				color.Text = cd.Color.Name;
+				ctl.Text = cd.Color.Name;
 
 				Style.BackColor = cd.Color;
 				// This subtracts packed ARGB values. White is -1, so for Black (-16777216) the
@@ -220,7 +220,7 @@ namespace Grid.Extensions
 			}
 		}
 
-		#region Reactionary
+		#region Default font
 		private Font _DefaultFont;
 
 		public Font DefaultFont
@@ -283,14 +283,14 @@ namespace Grid.Extensions
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			// As in the colour cell, the text box is read-only and edits go through the dialog. On
 			// Cancel the current font is shown.
-			DataGridViewTextBoxEditingControl color = this.DataGridView.EditingControl as DataGridViewTextBoxEditingControl; color.ReadOnly = true;
+			DataGridViewTextBoxEditingControl ctl = this.DataGridView.EditingControl as DataGridViewTextBoxEditingControl; ctl.ReadOnly = true;
 
-			using (FontDialog cd = new FontDialog())
+			using (FontDialog fd = new FontDialog())
 			{
-				cd.Font = (Font)Value;
-				if (cd.ShowDialog() == DialogResult.OK) Value = cd.Font;
+				fd.Font = (Font)Value;
+				if (fd.ShowDialog() == DialogResult.OK) Value = fd.Font;
 				// Shows text such as "Arial; 10pt".
-				color.Text = String.Format("{0}; {1}pt", cd.Font.FontFamily.Name, cd.Font.SizeInPoints);
+				ctl.Text = String.Format("{0}; {1}pt", fd.Font.FontFamily.Name, fd.Font.SizeInPoints);
 			}
 		}
 
