@@ -73,16 +73,15 @@ namespace ELTATIX {
                     sb.Append(Controller.s_time_over);
                 else
                 {
-                    TimeSpan tms = dt - DateTime.Now;
-                    sb.Append(Controller.lefts[Controller.GetSuffix(tms.Hours)]).
+                    sb.Append(Controller.lefts[Controller.GetSuffix(ts.Hours)]).
                         Append(" ").
-                        Append(tms.Hours).
+                        Append(ts.Hours).
                         Append(" ").
-                        Append(Controller.hours[Controller.GetSuffix(tms.Hours)]).
+                        Append(Controller.hours[Controller.GetSuffix(ts.Hours)]).
                         Append(" ").
-                        Append(tms.Minutes).
+                        Append(ts.Minutes).
                         Append(" ").
-                        Append(Controller.minutes[Controller.GetSuffix(tms.Minutes)]);
+                        Append(Controller.minutes[Controller.GetSuffix(ts.Minutes)]);
                     // hm is true only when hours and minutes are shown.
                     hm = true;
                 }

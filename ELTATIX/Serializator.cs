@@ -117,8 +117,7 @@ namespace ELTATIX
 
         public static byte[] ModelToBytes<T>(this T model) 
         {            
-            MemoryStream ms = model.ModelToStream();
-            return ms.ToArray();
+            return model.ModelToStream().ToArray();
         }
         
         public static MemoryStream ModelToStream<T>(this T model)

@@ -38,10 +38,9 @@ namespace ELTATIX.Domains
             }
             catch
             {
-                DateTime today_day = DateTime.Now;
                 // Today at midnight is used as a zero time of day, so at 15:42 this holds today's
                 // date with 00:00:00.
-                DateTime date = new DateTime(today_day.Year, DateTime.Now.Month, DateTime.Now.Day);
+                DateTime date = DateTime.Today;
 
                 def_f_set = new DefFeedsSet();
                 def_f_set.color = System.Drawing.ColorTranslator.ToWin32(System.Drawing.Color.Aqua);

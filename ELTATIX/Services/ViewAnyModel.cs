@@ -22,12 +22,12 @@ namespace ELTATIX.Services
 
         public static Dictionary<Type, Func<Control, BindingSource, PropertyInfo, Control>> MapBindingComponents =
             new Dictionary<Type, Func<Control, BindingSource, PropertyInfo, Control>>{
-            { typeof(TextBox), (control, bs, p) => {((TextBox) control).DataBindings.Add("Text", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged);  return control;} },
-            { typeof(CheckBox), (control, bs, p) => {((CheckBox) control).DataBindings.Add("Checked", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
-            { typeof(FontTextBox), (control, bs, p) => {((FontTextBox) control).DataBindings.Add("CurrentFont", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
-            { typeof(ColorTextBox), (control, bs, p) => {((ColorTextBox) control).DataBindings.Add("CurrentColor", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
-            { typeof(NumericUpDown), (control, bs, p) => {((NumericUpDown) control).DataBindings.Add("Value", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
-            { typeof(DateTimePicker), (control, bs, p) => {((DateTimePicker) control).DataBindings.Add("Value", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
+            { typeof(TextBox), (control, bs, p) => {control.DataBindings.Add("Text", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged);  return control;} },
+            { typeof(CheckBox), (control, bs, p) => {control.DataBindings.Add("Checked", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
+            { typeof(FontTextBox), (control, bs, p) => {control.DataBindings.Add("CurrentFont", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
+            { typeof(ColorTextBox), (control, bs, p) => {control.DataBindings.Add("CurrentColor", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
+            { typeof(NumericUpDown), (control, bs, p) => {control.DataBindings.Add("Value", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
+            { typeof(DateTimePicker), (control, bs, p) => {control.DataBindings.Add("Value", bs, p.Name, false, DataSourceUpdateMode.OnPropertyChanged); return control;} },
         };
 
         public static Dictionary<Type, Func<Control, PropertyInfo, Control>> CustomMapComponents =
@@ -48,14 +48,14 @@ namespace ELTATIX.Services
                 }
             return control;} },
             { typeof(NumericUpDown), (control, p) => {
-                    var df = p.GetCustomAttributes(typeof(NumericFormatAttribute), false).Cast<NumericFormatAttribute>().
+                    var nf = p.GetCustomAttributes(typeof(NumericFormatAttribute), false).Cast<NumericFormatAttribute>().
                                             FirstOrDefault();
                 // Without the attribute the range is 0 to 100; a bound Int32 outside that range
                 // makes NumericUpDown reject the value.
-                if (df != null)
+                if (nf != null)
                 {
-                    ((NumericUpDown)control).Minimum = (Decimal)df.MinValue;
-                    ((NumericUpDown)control).Maximum = (Decimal)df.MaxValue;
+                    ((NumericUpDown)control).Minimum = nf.MinValue;
+                    ((NumericUpDown)control).Maximum = nf.MaxValue;
                 }
                 else
                 {
@@ -84,7 +84,7 @@ namespace ELTATIX.Services
             {
                 new_tl_layout.Left = 5;
                 new_tl_layout.Top = 20;
-                ((GroupBox)gb).AutoSize = true;
+                gb.AutoSize = true;
                 ((GroupBox)gb).AutoSizeMode = AutoSizeMode.GrowAndShrink;
             }
             else
@@ -144,9 +144,8 @@ namespace ELTATIX.Services
             }
         }
         
-        public static T ViewFormQuery<T>(string caption, T n_data) where T : class
+        public static T ViewFormQuery<T>(string caption, T data) where T : class
         {
-            var data = n_data;
             var form = new QueryForm(caption);
             SetControlSource(form, data);
             // Adds the OK button height plus a 5-pixel gap to the height, so the buttons stay

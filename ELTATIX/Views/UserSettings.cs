@@ -243,14 +243,13 @@ namespace ELTATIX.Views {
             cur_feed.notifications.ListChanged += notifications_ListChanged;
         }
         void notifications_ListChanged(object sender, ListChangedEventArgs e) {
-            ((CurrencyManager)dg_notifications.BindingContext[(BindingList<Notification>)sender]).Refresh();
+            ((CurrencyManager)dg_notifications.BindingContext[sender]).Refresh();
             is_change = true;
         }
         #endregion
         #region notifications
         public void AddNotification() {
-            var cur = cur_feed.notifications;
-            cur.Add(new Notification() {
+            cur_feed.notifications.Add(new Notification() {
                 text = " ",
                 id_feed = cur_feed.id_feed,
                 font = DATA.def_n_set.font,

@@ -86,7 +86,7 @@ namespace Grid.Extensions
                         {
                              DataGridViewColumn dg_column = (DataGridViewColumn)Activator.CreateInstance(MapColumns[p.PropertyType]);
                              if (CustomMapColumns.ContainsKey(dg_column.GetType()))
-                                 dg_column = (DataGridViewColumn)CustomMapColumns[dg_column.GetType()](dg_column, p);
+                                 dg_column = CustomMapColumns[dg_column.GetType()](dg_column, p);
                              dg_column.DataPropertyName = p.Name;
                              dg_column.HeaderText = ((DisplayNameAttribute)p.GetCustomAttributes(typeof(DisplayNameAttribute), false).First()).DisplayName;
                              dg.Columns.Add(dg_column);
